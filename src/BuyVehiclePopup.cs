@@ -49,6 +49,10 @@ public class BuyVehiclePopup : GenericPopup
             SoundLoader.AddFxSound(SoundNames.ButtonOk);
             TutorialManager.TriggerInterfaceTutorialDone();
 
+            // Coins are deducted in both cases, including for vehicles that are only queued for
+            // delivery.
+            GameStatus.TotalCoins -= garageInterface.GetSelectedPrice();
+
             gcp = GameStatus.GetCategoryProperties((int)garageInterface.GetSelectedCarCategory());
 
             // Upgrades are numbered from 1, so upgrade N reads entry N minus 1 of the category.
@@ -64,9 +68,6 @@ public class BuyVehiclePopup : GenericPopup
                 GameStatus.UpdateAvailableCars(garageInterface.GetSelectedCarCategory(), garageInterface.GetSelectedCarUpgrade());
             }
 
-            // Coins are deducted in both cases, including for vehicles that are only queued for
-            // delivery.
-            GameStatus.TotalCoins -= garageInterface.GetSelectedPrice();
             GameStatus.SaveGameStatus();
 
             ClosePopup(true);

@@ -44,10 +44,10 @@ public class DeliveryNowVehiclePopup : GenericPopup
         {
             SoundLoader.AddFxSound(SoundNames.ButtonOk);
 
-            GameManager.Instance.TimeDeliveryManager.CarWasDelivered();
-
             // No balance check is made here before deducting.
             GameStatus.TotalHardCurrency -= garageInterface.DeliveryNowPrice();
+
+            GameManager.Instance.TimeDeliveryManager.CarWasDelivered();
             GameStatus.SaveGameStatus();
 
             ClosePopup(true);

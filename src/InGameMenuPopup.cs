@@ -78,7 +78,7 @@ public class InGameMenuPopup : GenericPopup
             GUIInterfaceNames.InGameInterface.ToString(), LoadingDirection.TopToBottom, true);
     }
 
-    new void AnimationDone(AnimatorStateInfo stateinfo)
+    protected override void AnimationDone(AnimatorStateInfo stateinfo)
     {
         if (stateinfo.IsName(PopupAnimationStates.ShowInterfaceAnimation.ToString()))
         {
