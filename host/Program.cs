@@ -1,5 +1,5 @@
-// Plays Unity's part for the game's scripts: builds the prefabs and the Garage scene's objects,
-// starts the game, then reads commands, clicks buttons, lets game time pass and prints the screen as text.
+// Plays Unity's part for the game's scripts: builds the prefabs and the Garage scene's objects, starts
+// the game, then reads commands, clicks buttons, lets game time pass and prints the screen as text.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -17,22 +17,14 @@ public static class Program
     public static void Main()
     {
         Start();
-        PrintScreen();
-        string command;
-        while ((command = Console.ReadLine()) != null)
-        {
-            Run(command);
-        }
+        for (string command = "wait 0"; command != null; command = Console.ReadLine()) Run(command);
     }
 
     /// <summary>Registers the assets once, creates the GameManager and lets time pass from 0.</summary>
     public static void Start()
     {
-        if (!registered)
-        {
-            registered = true;
-            Register();
-        }
+        if (!registered) Register();
+        registered = true;
         new GameObject("GameManager").AddComponent<GameManager>();
         Time.Pass(0);
     }
@@ -41,22 +33,11 @@ public static class Program
     public static void Run(string command)
     {
         string[] words = command.Split(' ', 2);
-        if (words[0] == "wait")
-        {
-            Time.Pass(float.Parse(words[1], CultureInfo.InvariantCulture));
-        }
+        if (words[0] == "wait") Time.Pass(float.Parse(words[1], CultureInfo.InvariantCulture));
         else if (words[0] == "open" && words[1].EndsWith("Interface"))
-        {
             AssetsLoader.Load(words[1] == "InGameInterface" ? "InGame" : "Garage", words[1], LoadingDirection.TopToBottom, true);
-        }
-        else if (words[0] == "open")
-        {
-            AssetsLoader.Load(words[1], Object.FindObjectsOfType<GenericInterfaceController>().LastOrDefault());
-        }
-        else if (command == "back")
-        {
-            Object.FindObjectsOfType<GenericPopup>().LastOrDefault()?.ClosePopup(true);
-        }
+        else if (words[0] == "open") AssetsLoader.Load(words[1], Object.FindObjectsOfType<GenericInterfaceController>().LastOrDefault());
+        else if (command == "back") Object.FindObjectsOfType<GenericPopup>().LastOrDefault()?.ClosePopup(true);
         else
         {
             MyButton button = Object.FindObjectsOfType<MyButton>().LastOrDefault(b => b.name == command);
@@ -64,7 +45,21 @@ public static class Program
             else Console.WriteLine("no active button " + command);
         }
         Time.Pass(0);
-        PrintScreen();
+        foreach (Component root in Object.FindObjectsOfType<GenericInterfaceController>().Concat<Component>(Object.FindObjectsOfType<GenericPopup>()))
+            Print(root.transform, "");
+        Console.WriteLine("scene=" + SceneManager.GetActiveScene().name + " coins=" + GameStatus.TotalCoins + " credits=" + GameStatus.TotalHardCurrency
+            + " fuel=" + GameStatus.Energy + "/" + GameStatus.EnergySlots);
+    }
+
+    static void Print(Transform transform, string indent)
+    {
+        if (!transform.gameObject.activeSelf) return;
+        Text text = transform.GetComponent<Text>();
+        Image image = transform.GetComponent<Image>();
+        MyButton button = transform.GetComponent<MyButton>();
+        Console.WriteLine(indent + transform.name + (text ? ": " + text.text : "") + (image ? " <" + (image.sprite ? image.sprite.name : "") + ">" : "")
+            + (button ? (button.enabled && button.interactable ? " [button]" : " [button off]") : ""));
+        for (int i = 0; i < transform.childCount; i++) Print(transform.GetChild(i), indent + "  ");
     }
 
     static void Register()
@@ -76,30 +71,27 @@ public static class Program
         {
             if (scene.name != "Garage") return;
             new GameObject("PremiumGarageCamera");
-            Transform positions = new GameObject("PremiumCameraPositions").transform;
+            GameObject positions = new GameObject("PremiumCameraPositions");
             for (int i = 4; i <= 7; i++)
             {
-                Transform position = Child(positions.gameObject, i.ToString(), typeof(Transform)).transform;
+                Transform position = Child(positions, i.ToString(), typeof(Transform)).transform;
                 position.position = new Vector3(i * 10, 2, -5);
                 position.eulerAngles = new Vector3(10, i * 30, 0);
             }
         };
 
-        Add("Popups/BuyConfirmationPopup", typeof(BuyConfirmationPopup), "CloseButton");
-        Add("Popups/BuyPremiumVehiclePopup", typeof(BuyPremiumVehiclePopup), "CloseButton", "BuyButtonPopup");
-        Add("Popups/BuyVehiclePopup", typeof(BuyVehiclePopup), "CloseButton", "BuyButtonPopup");
-        Add("Popups/DeliveryNowVehiclePopup", typeof(DeliveryNowVehiclePopup), "CloseButton", "BuyButton");
-        Add("Popups/FuelPopup", typeof(FuelPopup), "CloseButton", "Button_0", "Button_1", "Button_2");
-        Add("Popups/InGameMenuPopup", typeof(InGameMenuPopup), "CloseButton", "RestartButton", "Controlls", "MainMenu");
-        Add("Popups/InterstitialPopup", typeof(InterstitialPopup), "CloseButton", "BG");
+        Add("Popups", typeof(BuyConfirmationPopup), "CloseButton");
+        Add("Popups", typeof(BuyPremiumVehiclePopup), "CloseButton", "BuyButtonPopup");
+        Add("Popups", typeof(BuyVehiclePopup), "CloseButton", "BuyButtonPopup");
+        Add("Popups", typeof(DeliveryNowVehiclePopup), "CloseButton", "BuyButton");
+        Add("Popups", typeof(FuelPopup), "CloseButton", "Button_0", "Button_1", "Button_2");
+        Add("Popups", typeof(InGameMenuPopup), "CloseButton", "RestartButton", "Controlls", "MainMenu");
+        Add("Popups", typeof(InterstitialPopup), "CloseButton", "BG");
         foreach (string name in new[] { "ShopCoinsPopup", "ShopHardCurrencyPopup", "SelectControlsPopup", "NotEnoughMoneyPremiumPopup" })
-        {
-            Add("Popups/" + name, typeof(GenericPopup));
-        }
-        Add("Interfaces/GarageInterface", typeof(GarageInterface));
-        Add("Interfaces/MapInterface", typeof(MapInterface));
-        Add("Interfaces/InGameInterface", typeof(GenericInterfaceController));
-
+            Resources.Add("Popups/" + name, () => Build(typeof(GenericPopup)));
+        Add("Interfaces", typeof(GarageInterface));
+        Add("Interfaces", typeof(MapInterface));
+        Resources.Add("Interfaces/InGameInterface", () => Build(typeof(GenericInterfaceController)));
         Resources.Add("Popups/DailyRewardsPopup", () =>
         {
             GameObject popup = Build(typeof(DailyRewardsPopup), "CloseButton");
@@ -118,16 +110,14 @@ public static class Program
                 "ShopCoinsButton", "ShopCreditsButton", "SettingsButton", "MapButton", "BuyButton", "MoreGames");
             garage.transform.FindChild("BuyButton").SetParent(garage.transform.FindChild("allButtons"), false);
             for (int i = 4; i <= 7; i++)
-            {
                 Child(garage.transform.FindChild("buttonHolder").gameObject, i.ToString(), typeof(Image)).gameObject.AddComponent<MyButton>();
-            }
             return garage;
         });
     }
 
-    static void Add(string path, Type script, params string[] buttons)
+    static void Add(string folder, Type script, params string[] buttons)
     {
-        Resources.Add(path, () => Build(script, buttons));
+        Resources.Add(folder + "/" + script.Name, () => Build(script, buttons));
     }
 
     /// <summary>
@@ -149,10 +139,7 @@ public static class Program
             else if (type == typeof(GameObject)) field.SetValue(main, Child(prefab, child, typeof(Transform)).gameObject);
             else if (typeof(Component).IsAssignableFrom(type)) field.SetValue(main, Child(prefab, child, type));
         }
-        foreach (string button in buttons)
-        {
-            Child(prefab, button, typeof(MyButton));
-        }
+        foreach (string button in buttons) Child(prefab, button, typeof(MyButton));
         return prefab;
     }
 
@@ -166,29 +153,5 @@ public static class Program
             child.SetParent(parent.transform, false);
         }
         return type == typeof(Transform) ? child : child.gameObject.AddComponent(type);
-    }
-
-    /// <summary>The open interface and popup, one active object a line, then the player's status.</summary>
-    static void PrintScreen()
-    {
-        foreach (Component root in Object.FindObjectsOfType<GenericInterfaceController>().Concat<Component>(Object.FindObjectsOfType<GenericPopup>()))
-        {
-            Print(root.transform, 0);
-        }
-        Console.WriteLine("scene=" + SceneManager.GetActiveScene().name + " coins=" + GameStatus.TotalCoins + " credits=" + GameStatus.TotalHardCurrency + " fuel=" + GameStatus.Energy + "/" + GameStatus.EnergySlots);
-    }
-
-    static void Print(Transform transform, int depth)
-    {
-        if (!transform.gameObject.activeSelf) return;
-        Text text = transform.GetComponent<Text>();
-        Image image = transform.GetComponent<Image>();
-        MyButton button = transform.GetComponent<MyButton>();
-        Console.WriteLine(new string(' ', depth * 2) + transform.name + (text ? ": " + text.text : "") + (image ? " <" + (image.sprite ? image.sprite.name : "") + ">" : "")
-            + (button ? (button.enabled && button.interactable ? " [button]" : " [button off]") : ""));
-        for (int i = 0; i < transform.childCount; i++)
-        {
-            Print(transform.GetChild(i), depth + 1);
-        }
     }
 }

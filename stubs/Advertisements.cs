@@ -7,7 +7,7 @@ public class Advertisements
 {
     public static Advertisements Instance = new Advertisements();
 
-    public bool IsRewardVideoAvailable() { return true; }
+    public bool IsRewardVideoAvailable() => true;
 
     public void ShowRewardedVideo(UnityAction<bool> completeMethod)
     {
@@ -15,5 +15,5 @@ public class Advertisements
         Time.Schedule(3f, 0, () => completeMethod(true), null);
     }
 
-    public void HideBanner() { Debug.Log("banner hidden"); }
+    public void HideBanner() => Debug.Log("banner hidden");
 }

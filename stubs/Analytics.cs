@@ -3,5 +3,5 @@ using UnityEngine;
 
 public class Analytics
 {
-    public void NewDesignEvent(string eventName) { Debug.Log("analytics " + eventName); }
+    public void NewDesignEvent(string eventName) => Debug.Log("analytics " + eventName);
 }

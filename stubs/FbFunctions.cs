@@ -3,5 +3,5 @@ using UnityEngine;
 
 public class FbFunctions
 {
-    public void LogRewardFuelEvent() { Debug.Log("facebook RewardFuel"); }
+    public void LogRewardFuelEvent() => Debug.Log("facebook RewardFuel");
 }

@@ -60,6 +60,6 @@ namespace UnityEngine.SceneManagement
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
 
-        public static Scene GetActiveScene() { return active; }
+        public static Scene GetActiveScene() => active;
     }
 }

@@ -7,8 +7,8 @@ public class iTween
 {
     public enum EaseType { easeOutExpo }
 
-    public static void MoveTo(GameObject target, Hashtable args) { Tween(target, args, false); }
-    public static void RotateTo(GameObject target, Hashtable args) { Tween(target, args, true); }
+    public static void MoveTo(GameObject target, Hashtable args) => Tween(target, args, false);
+    public static void RotateTo(GameObject target, Hashtable args) => Tween(target, args, true);
 
     static void Tween(GameObject target, Hashtable args, bool rotate)
     {
