@@ -142,11 +142,13 @@ public class FuelPopup : GenericPopup
         if (changeFx)
         {
             GameManager.Instance.SoundLoader.ChangeFxState();
+            changeFx = false;
         }
 
         if (changeMusic)
         {
             GameManager.Instance.SoundLoader.ChangeMusicState();
+            changeMusic = false;
         }
         // sounds on
 

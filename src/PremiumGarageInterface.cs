@@ -40,7 +40,8 @@ public class PremiumGarageInterface : GenericInterfaceController
 
         Advertisements.Instance.HideBanner();
 
-        currentCategory = MapInterface.carCategory;
+        // A standard category carried over from the map shows the first premium one, 4.
+        currentCategory = MapInterface.carCategory < 4 ? 4 : MapInterface.carCategory;
 
         mainCamera = GameObject.Find("PremiumGarageCamera");
         positionHolder = GameObject.Find("PremiumCameraPositions").transform;
