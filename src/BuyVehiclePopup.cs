@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class BuyVehiclePopup : GenericPopup
 {
     [SerializeField] private Text priceText;
-    GarageCarProperties[] gcp;
+    GarageCarProperties[] categoryProperties;
 
     GarageInterface garageInterface;
 
@@ -53,10 +53,10 @@ public class BuyVehiclePopup : GenericPopup
             // delivery.
             GameStatus.TotalCoins -= garageInterface.GetSelectedPrice();
 
-            gcp = GameStatus.GetCategoryProperties((int)garageInterface.GetSelectedCarCategory());
+            categoryProperties = GameStatus.GetCategoryProperties((int)garageInterface.GetSelectedCarCategory());
 
             // Upgrades are numbered from 1, so upgrade N reads entry N minus 1 of the category.
-            if(gcp[(int)garageInterface.GetSelectedCarUpgrade() - 1].deliveryTime > 0)
+            if(categoryProperties[(int)garageInterface.GetSelectedCarUpgrade() - 1].deliveryTime > 0)
             {
                 // start time for delivery
                 GameManager.Instance.TimeDeliveryManager.SaveTimeForDelivery(garageInterface.GetSelectedCarCategory(), garageInterface.GetSelectedCarUpgrade());

@@ -67,13 +67,13 @@ public class FuelPopup : GenericPopup
 
         if (button.name.Contains("Button_"))
         {
-            int bNr = 0;
+            int buttonNumber = 0;
             // Buttons are named Button_N; a name without a number parses as 0 and selects the full
             // refill.
-            int.TryParse(button.name.Split('_')[1], out bNr);
+            int.TryParse(button.name.Split('_')[1], out buttonNumber);
 
             // Full refill
-            if (bNr == 0)
+            if (buttonNumber == 0)
             {
                 if (GameStatus.TotalHardCurrency >= GameStatus.fullRefillPrice)
                 {
@@ -91,7 +91,7 @@ public class FuelPopup : GenericPopup
             }
 
             // Unlimited refill
-            if (bNr == 1)
+            if (buttonNumber == 1)
             {
                 if (GameStatus.TotalHardCurrency >= GameStatus.unlimitedEnergyPrice)
                 {
@@ -107,7 +107,7 @@ public class FuelPopup : GenericPopup
             }
 
             // video reward
-            if (bNr == 2)
+            if (buttonNumber == 2)
             {
                 GameManager.Instance.FbFunctions.LogRewardFuelEvent();
 

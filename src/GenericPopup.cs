@@ -35,7 +35,7 @@ public class GenericPopup : MonoBehaviour
     {
     }
 
-    public virtual void ClosePopup(bool _enableInterface = true, UnityAction actionWhenPopupCLoses = null)
+    public virtual void ClosePopup(bool _enableInterface = true, UnityAction actionWhenPopupCloses = null)
     {
         Destroy(gameObject);
 
@@ -44,9 +44,9 @@ public class GenericPopup : MonoBehaviour
             parent.PopupWasClosed(name);
         }
 
-        if (actionWhenPopupCLoses != null)
+        if (actionWhenPopupCloses != null)
         {
-            actionWhenPopupCLoses();
+            actionWhenPopupCloses();
         }
     }
 

@@ -48,8 +48,8 @@ public class InGameMenuPopup : GenericPopup
             // Restarting requires one level's worth of fuel, otherwise the fuel shop opens.
             if (GameStatus.Energy >= GameStatus.EnergyPerLevel)
             {
-                GameObject tbExit = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Objects/FuelFloat"));
-                tbExit.transform.SetParent(button.transform, false);
+                GameObject fuelFloat = GameObject.Instantiate(Resources.Load<GameObject>("Objects/FuelFloat"));
+                fuelFloat.transform.SetParent(button.transform, false);
 
                 // The delay lets the fuel effect play before the level reloads.
                 Invoke("ReallyPlay", 1f);

@@ -54,9 +54,9 @@ public class InterstitialPopup : GenericPopup
     /// Every close path, including the timer, ends by loading a scene: the first run goes straight
     /// into the game, later runs return to the map.
     /// </summary>
-    public override void ClosePopup(bool _enableInterface = true, UnityEngine.Events.UnityAction actionWhenPopupCLoses = null)
+    public override void ClosePopup(bool _enableInterface = true, UnityEngine.Events.UnityAction actionWhenPopupCloses = null)
     {
-        base.ClosePopup(_enableInterface, actionWhenPopupCLoses);
+        base.ClosePopup(_enableInterface, actionWhenPopupCloses);
 
         if (GameStatus.IsFirstRun)
         {

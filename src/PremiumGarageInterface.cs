@@ -109,13 +109,13 @@ public class PremiumGarageInterface : GenericInterfaceController
     /// Moves the camera to the child of the position holder named after the category and highlights
     /// the matching category button.
     /// </summary>
-    void SetCamera(int nr)
+    void SetCamera(int category)
     {
         // Categories below 4 are clamped to 4, so a standard category carried over from the map
         // never looks up a missing camera position.
-        if (nr < 4)
+        if (category < 4)
         {
-            nr = 4;
+            category = 4;
             currentCategory = 4;
         }
 
@@ -123,8 +123,8 @@ public class PremiumGarageInterface : GenericInterfaceController
         // mid-flight.
         DisableButtons();
 
-        Vector3 toMove = positionHolder.FindChild(nr.ToString()).position;
-        Vector3 toRotate = positionHolder.FindChild(nr.ToString()).eulerAngles;
+        Vector3 toMove = positionHolder.FindChild(category.ToString()).position;
+        Vector3 toRotate = positionHolder.FindChild(category.ToString()).eulerAngles;
 
         TweenManager tweenManager = new TweenManager();
         tweenManager.MakeTween(MoveTween.MoveTo, mainCamera, toMove.x, toMove.y, toMove.z, 1f, iTween.EaseType.easeOutExpo, false, "Resume", gameObject, 0f);
@@ -135,7 +135,7 @@ public class PremiumGarageInterface : GenericInterfaceController
             // The normal and selected sprite arrays are indexed by child order and must hold at
             // least as many entries as the button holder has children.
             buttonHolder.GetChild(i).GetComponent<Image>().sprite = normal[i];
-            if (buttonHolder.GetChild(i).name == nr.ToString())
+            if (buttonHolder.GetChild(i).name == category.ToString())
             {
                 buttonHolder.GetChild(i).GetComponent<Image>().sprite = selected[i];
             }
